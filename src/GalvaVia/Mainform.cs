@@ -6,7 +6,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using AlvaVik;
-using AlvaVik.Extensions;
 using AlvaVik.Controls;
 
 namespace GalvaVia

@@ -1,0 +1,56 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using AlvaVik.Controls;
+using Xunit;
+
+namespace GalvaVia.Tests
+{
+    public class ControlTests
+    {
+        private class ClickedCheckBox : AlvaVik.Controls.CheckBox
+        {
+            public void Press() => OnMouseClick(new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+        }
+
+        private class ClickedToggleButton : ToggleButton
+        {
+            public void Press() => OnClick(EventArgs.Empty);
+        }
+
+        [Fact]
+        public void CheckBoxFlipsAndReportsUnlessReadOnly()
+        {
+            using (var box = new ClickedCheckBox())
+            {
+                int changes = 0;
+                box.OnChangeCheckStatus += (s, e) => changes++;
+                box.Press();
+                Assert.True(box.Checked);
+                Assert.Equal(1, changes);
+
+                box.ReadOnly = true;
+                box.Press();
+                Assert.True(box.Checked);
+                Assert.Equal(1, changes);
+            }
+        }
+
+        [Fact]
+        public void ToggleButtonFlipsStateTextAndColours()
+        {
+            using (var button = new ClickedToggleButton { CheckedText = "ON", UncheckedText = "OFF" })
+            {
+                button.STATE = false;
+                button.Press();
+                Assert.True(button.STATE);
+                Assert.Equal("ON", button.Text);
+                Assert.Equal(Color.Red, button.BackColor);
+                button.Press();
+                Assert.False(button.STATE);
+                Assert.Equal("OFF", button.Text);
+                Assert.Equal(Color.Lime, button.BackColor);
+            }
+        }
+    }
+}

@@ -1,0 +1,84 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using AlvaVik.Controls;
+using AlvaVik.Object;
+using GalvaVia.Properties;
+using Xunit;
+
+namespace GalvaVia.Tests
+{
+    public class LogTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "galvavia-" + Guid.NewGuid().ToString("N"));
+
+        public LogTests()
+        {
+            Directory.CreateDirectory(folder);
+            Settings.Default.LastSaveFolder = folder;
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(folder, true);
+        }
+
+        private static string Text(Control owner)
+        {
+            return owner.Controls.OfType<SimpleLogBox>().Single().Controls.OfType<RichTextBox>().Single().Text;
+        }
+
+        [Fact]
+        public void WrittenLogIsLoadedBackForItsDay()
+        {
+            using (var form = new Mainform())
+            using (var analyzer = new LogAnalyzerform())
+            {
+                analyzer.LoadLog();
+                Assert.Contains("ERROR: Can't load file: [", Text(analyzer));
+
+                var data = new SecsSerialData();
+                data.Parse(MessageDisplayTests.S1F3Block);
+                form.WriteLog(form.ToStringTimeDirection(data, "TOOL", "->", false));
+                form.WriteLog("ERROR-SECS: Rcv Cksum Err\n");
+                string file = folder + "/" + DateTime.Now.ToString("MM_yyyy") + "/log_" + DateTime.Now.ToString("MM_dd_yyyy") + ".txt";
+                Assert.True(File.Exists(file));
+
+                analyzer.LoadLog();
+                var lines = Text(analyzer).Split('\n');
+                Assert.Equal("----- FILE OPENED [" + file + "] ------", lines[0]);
+                Assert.StartsWith("----- NEW DAY ", lines[1]);
+                Assert.Equal(7, lines.Count(l => l.Contains(" TOOL -> ")));
+                Assert.EndsWith("TOOL -> S1F3 W", lines[3]);
+                Assert.Equal("------ FILE END [" + file + "] -----", lines[9]);
+                Assert.DoesNotContain("Cksum", Text(analyzer));
+            }
+        }
+
+        [Fact]
+        public void SearchStepsToNextMatchAndFindsTimeGaps()
+        {
+            using (var analyzer = new LogAnalyzerform())
+            {
+                var box = analyzer.Controls.OfType<SimpleLogBox>().Single();
+                var rtb = box.Controls.OfType<RichTextBox>().Single();
+                box.AddData("12/14/2026 09:00:00 TOOL -> S1F1 W\n", System.Drawing.Color.White);
+                box.AddData("12/14/2026 09:00:05 GENERATOR <- S1F2\n", System.Drawing.Color.White);
+                box.AddData("12/14/2026 09:00:30 TOOL -> S1F1 W\n", System.Drawing.Color.White);
+
+                Assert.True(box.FindString("s1f1"));
+                Assert.Equal(20 + 8, rtb.SelectionStart);
+                Assert.True(box.FindString("S1F1"));
+                Assert.Equal(rtb.Text.LastIndexOf("S1F1"), rtb.SelectionStart);
+                Assert.False(box.FindString("S9F9"));
+
+                rtb.Select(0, 0);
+                Assert.True(box.FindGapTime(20));
+                Assert.Equal("12/14/2026 09:00:30 TOOL -> S1F1 W", rtb.SelectedText);
+                rtb.Select(0, 0);
+                Assert.False(box.FindGapTime(60));
+            }
+        }
+    }
+}
