@@ -439,10 +439,10 @@ namespace AlvaVik.Object
                 if (serialPort.IsOpen)
                     serialPort.Close();
 
-                int parsedBaud = 9600;
-                // TryParse sets parsedBaud to 0 on failure, so the 9600 default is lost and Open
-                // then fails on BaudRate = 0.
-                int.TryParse(baud, out parsedBaud);
+                int parsedBaud;
+                // A baud text that does not parse keeps the 9600 default.
+                if (!int.TryParse(baud, out parsedBaud))
+                    parsedBaud = 9600;
 
                 serialPort.PortName = port;
                 serialPort.BaudRate = parsedBaud;
