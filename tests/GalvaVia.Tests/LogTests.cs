@@ -24,7 +24,12 @@ namespace GalvaVia.Tests
             Directory.Delete(folder, true);
         }
 
-        private static string Text(Control owner)
+        internal static string TodayLogFile(string folder)
+        {
+            return folder + "/" + DateTime.Now.ToString("MM_yyyy") + "/log_" + DateTime.Now.ToString("MM_dd_yyyy") + ".txt";
+        }
+
+        internal static string Text(Control owner)
         {
             return owner.Controls.OfType<SimpleLogBox>().Single().Controls.OfType<RichTextBox>().Single().Text;
         }
@@ -42,7 +47,7 @@ namespace GalvaVia.Tests
                 data.Parse(MessageDisplayTests.S1F3Block);
                 form.WriteLog(form.ToStringTimeDirection(data, "TOOL", "->", false));
                 form.WriteLog("ERROR-SECS: Rcv Cksum Err\n");
-                string file = folder + "/" + DateTime.Now.ToString("MM_yyyy") + "/log_" + DateTime.Now.ToString("MM_dd_yyyy") + ".txt";
+                string file = TodayLogFile(folder);
                 Assert.True(File.Exists(file));
 
                 analyzer.LoadLog();

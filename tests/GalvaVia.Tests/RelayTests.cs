@@ -81,7 +81,7 @@ namespace GalvaVia.Tests
 
         private string WaitForLog(string text)
         {
-            string file = folder + "/" + DateTime.Now.ToString("MM_yyyy") + "/log_" + DateTime.Now.ToString("MM_dd_yyyy") + ".txt";
+            string file = LogTests.TodayLogFile(folder);
             string log = "";
             var clock = Stopwatch.StartNew();
             while (!log.Contains(text) && clock.ElapsedMilliseconds < 5000)
@@ -147,8 +147,7 @@ namespace GalvaVia.Tests
             {
                 using (var form = new Mainform())
                 {
-                    var box = form.Controls.OfType<SimpleLogBox>().Single();
-                    Assert.Contains("connected failed.", box.Controls.OfType<RichTextBox>().Single().Text);
+                    Assert.Contains("connected failed.", LogTests.Text(form));
                     var button = form.Controls.OfType<GroupBox>().SelectMany(g => g.Controls.OfType<ColorButton>())
                         .Single(b => b.Name == "btnSecsConnect");
                     Assert.Equal("Connect", button.Text);
