@@ -83,6 +83,20 @@ namespace GalvaVia.Tests
                 Assert.Equal("12/14/2026 09:00:30 TOOL -> S1F1 W", rtb.SelectedText);
                 rtb.Select(0, 0);
                 Assert.False(box.FindGapTime(60));
+
+                // A line wider than the box wraps onto display rows that rtb.Lines does not count.
+                analyzer.CreateControl();
+                rtb.Clear();
+                box.AddData("----- FILE OPENED [" + new string('x', 200) + "] ------\n", System.Drawing.Color.Lime);
+                box.AddData("12/13/2026 08:00:00 TOOL -> \n12/13/2026 08:00:00 TOOL -> S1F1 W\n", System.Drawing.Color.White);
+                box.AddData("12/13/2026 08:00:40 GENERATOR <- \n12/13/2026 08:00:40 GENERATOR <- S1F2\n", System.Drawing.Color.White);
+                box.AddData("12/13/2026 08:01:30 TOOL -> \n", System.Drawing.Color.White);
+                Assert.True(rtb.GetLineFromCharIndex(rtb.Text.IndexOf("12/13")) > 1);
+                rtb.Select(0, 0);
+                Assert.True(box.FindGapTime(30));
+                Assert.Equal("12/13/2026 08:00:40 GENERATOR <- ", rtb.SelectedText);
+                Assert.True(box.FindGapTime(30));
+                Assert.Equal("12/13/2026 08:01:30 TOOL -> ", rtb.SelectedText);
             }
         }
     }

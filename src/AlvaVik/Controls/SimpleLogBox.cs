@@ -217,7 +217,7 @@ namespace AlvaVik.Controls
             {
                 rtb.Select(0, 0);
             }
-            int linepos = rtb.GetLineFromCharIndex(rtb.SelectionStart + rtb.SelectionLength);
+            int linepos = rtb.Text.Take(rtb.SelectionStart + rtb.SelectionLength).Count(c => c == '\n');
             DateTime dt1 = new DateTime();
             DateTime dt2 = new DateTime();
             // Finds the first time-stamped line at or below the caret as the starting time.
@@ -237,7 +237,7 @@ namespace AlvaVik.Controls
                     // gapTime is in seconds; the whole line after the gap is selected.
                     if ((dt2 - dt1).TotalSeconds >= gapTime)
                     {
-                        rtb.SelectionStart = rtb.GetFirstCharIndexFromLine(i);
+                        rtb.SelectionStart = rtb.Lines.Take(i).Sum(line => line.Length + 1);
                         rtb.SelectionLength = rtb.Lines[i].Length;
                         rtb.Select(rtb.SelectionStart, rtb.SelectionLength);
                         return true;
