@@ -386,7 +386,7 @@ namespace GalvaVia
             this.simpleLogBox.Name = "simpleLogBox";
             this.simpleLogBox.Size = new Size(457, 276);
             this.simpleLogBox.TabIndex = 4;
-            this.simpleLogBox.timeformat = "MM/dd/yyyy hh:mm:ss";
+            this.simpleLogBox.timeformat = "MM/dd/yyyy HH:mm:ss";
             // 
             // colorButton1
             // 

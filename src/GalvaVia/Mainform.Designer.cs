@@ -456,7 +456,7 @@ namespace GalvaVia
             this.logbox.Name = "logbox";
             this.logbox.Size = new System.Drawing.Size(483, 281);
             this.logbox.TabIndex = 14;
-            this.logbox.timeformat = "MM/dd/yyyy hh:mm:ss";
+            this.logbox.timeformat = "MM/dd/yyyy HH:mm:ss";
             // 
             // Mainform
             // 

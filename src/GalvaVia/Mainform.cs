@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
@@ -127,7 +128,7 @@ namespace GalvaVia
             string[] lines = str.Split('\n');
 
             StringBuilder sb = new StringBuilder();
-            string t = DateTime.Now.ToString("MM/dd/yyyy hh:mm:ss");
+            string t = DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
             foreach (var line in lines)
             {
                 sb.Append(t + " " + dev + " " + direction + " " + line + "\n");

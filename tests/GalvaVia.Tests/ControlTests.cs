@@ -37,6 +37,21 @@ namespace GalvaVia.Tests
         }
 
         [Fact]
+        public void ColorButtonFillFollowsResize()
+        {
+            using (var form = new Form { BackColor = Color.Black })
+            using (var button = new ColorButton { BackColor = Color.Blue, Size = new Size(40, 20) })
+            using (var bitmap = new Bitmap(100, 20))
+            {
+                form.Controls.Add(button);
+                Assert.NotEqual(IntPtr.Zero, button.Handle);
+                button.Width = 100;
+                button.DrawToBitmap(bitmap, new Rectangle(0, 0, 100, 20));
+                Assert.Equal(Color.Blue.ToArgb(), bitmap.GetPixel(80, 10).ToArgb());
+            }
+        }
+
+        [Fact]
         public void ToggleButtonFlipsStateTextAndColours()
         {
             using (var button = new ClickedToggleButton { CheckedText = "ON", UncheckedText = "OFF" })

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -12,15 +13,19 @@ namespace GalvaVia.Tests
     public class LogTests : IDisposable
     {
         private readonly string folder = Path.Combine(Path.GetTempPath(), "galvavia-" + Guid.NewGuid().ToString("N"));
+        private readonly CultureInfo culture = CultureInfo.CurrentCulture;
 
         public LogTests()
         {
             Directory.CreateDirectory(folder);
             Settings.Default.LastSaveFolder = folder;
+            // A day-first culture: stamps are written and read month-first all the same.
+            CultureInfo.CurrentCulture = new CultureInfo("en-GB");
         }
 
         public void Dispose()
         {
+            CultureInfo.CurrentCulture = culture;
             Directory.Delete(folder, true);
         }
 
@@ -56,6 +61,9 @@ namespace GalvaVia.Tests
                 Assert.StartsWith("----- NEW DAY ", lines[1]);
                 Assert.Equal(7, lines.Count(l => l.Contains(" TOOL -> ")));
                 Assert.EndsWith("TOOL -> S1F3 W", lines[3]);
+                // The stamp is the time of writing on a 24-hour clock.
+                Assert.True(SimpleLogBox.parseDateTime(lines[3], out var stamp));
+                Assert.InRange((DateTime.Now - stamp).TotalSeconds, 0, 60);
                 Assert.Equal("------ FILE END [" + file + "] -----", lines[9]);
                 Assert.DoesNotContain("Cksum", Text(analyzer));
             }
@@ -77,6 +85,12 @@ namespace GalvaVia.Tests
                 Assert.True(box.FindString("S1F1"));
                 Assert.Equal(rtb.Text.LastIndexOf("S1F1"), rtb.SelectionStart);
                 Assert.False(box.FindString("S9F9"));
+                // A line added while a match is selected gets its own colour and leaves the match's.
+                box.AddData("12/14/2026 09:00:31 GENERATOR <- S1F2\n", System.Drawing.Color.Red);
+                rtb.Select(rtb.Text.LastIndexOf("GENERATOR"), 9);
+                Assert.Equal(System.Drawing.Color.Red.ToArgb(), rtb.SelectionColor.ToArgb());
+                rtb.Select(rtb.Text.LastIndexOf("S1F1"), 4);
+                Assert.Equal(System.Drawing.Color.White.ToArgb(), rtb.SelectionColor.ToArgb());
 
                 rtb.Select(0, 0);
                 Assert.True(box.FindGapTime(20));
@@ -88,7 +102,8 @@ namespace GalvaVia.Tests
                 analyzer.CreateControl();
                 rtb.Clear();
                 box.AddData("----- FILE OPENED [" + new string('x', 200) + "] ------\n", System.Drawing.Color.Lime);
-                box.AddData("12/13/2026 08:00:00 TOOL -> \n12/13/2026 08:00:00 TOOL -> S1F1 W\n", System.Drawing.Color.White);
+                // A line without a stamp between the timed lines is no gap.
+                box.AddData("12/13/2026 08:00:00 TOOL -> \n------ FILE END [x] -----\n12/13/2026 08:00:00 TOOL -> S1F1 W\n", System.Drawing.Color.White);
                 box.AddData("12/13/2026 08:00:40 GENERATOR <- \n12/13/2026 08:00:40 GENERATOR <- S1F2\n", System.Drawing.Color.White);
                 box.AddData("12/13/2026 08:01:30 TOOL -> \n", System.Drawing.Color.White);
                 Assert.True(rtb.GetLineFromCharIndex(rtb.Text.IndexOf("12/13")) > 1);

@@ -151,6 +151,18 @@ namespace AlvaVik.Controls
             UpdateControl();
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                toolTip.Dispose();
+                solidBrush.Dispose();
+                pen.Dispose();
+                format.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
         protected override void OnMouseClick(MouseEventArgs e)
         {
             if (this.ReadOnly)

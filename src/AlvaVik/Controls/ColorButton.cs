@@ -70,6 +70,12 @@ namespace AlvaVik.Controls
             this.Invalidate();
         }
 
+        protected override void OnClientSizeChanged(EventArgs e)
+        {
+            base.OnClientSizeChanged(e);
+            UpdateControl();
+        }
+
         protected override void OnCreateControl()
         {
             base.OnCreateControl();
@@ -131,7 +137,7 @@ namespace AlvaVik.Controls
             float r2 = ((float)borderSize) / 2;
             Point p = new Point();
 
-            StringFormat format = new StringFormat();
+            using StringFormat format = new StringFormat();
 
             switch (TextAlign)
             {

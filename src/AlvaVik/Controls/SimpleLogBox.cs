@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
@@ -13,7 +14,7 @@ namespace AlvaVik.Controls
         private System.Windows.Forms.RichTextBox rtb;
 
         public int MaxLinesToDisplay { get; set; } = int.MaxValue;
-        public string timeformat { get; set; } = "MM/dd/yyyy hh:mm:ss";
+        public string timeformat { get; set; } = "MM/dd/yyyy HH:mm:ss";
 
         public bool GotoEndAfterAppendText { get; set; } = true;
 
@@ -24,14 +25,15 @@ namespace AlvaVik.Controls
 
         public void AddColorText(string textToAdd, Color TextColor)
         {
-            int position = rtb.SelectionStart;
+            int position = rtb.TextLength;
             int length = textToAdd.Length;
             rtb.AppendText(textToAdd);
-            // Colours the appended range by its start, taken before the append, and its length.
+            // Colours the appended range by its start, the text's end before the append, and its
+            // length.
             rtb.SelectionStart = position;
             rtb.SelectionLength = length;
             rtb.SelectionColor = TextColor;
-            // Parks the caret after the new text so the next append starts there.
+            // Parks the caret after the new text.
             rtb.SelectionStart = position + length;
             // Trims from the top once the last line's index passes the cap; with the default
             // int.MaxValue this never happens.
@@ -46,7 +48,7 @@ namespace AlvaVik.Controls
             {
                 // Focus and caret at the end scroll the newest line into view.
                 this.Focus();
-                rtb.Select(rtb.Text.Length - 1, 0);
+                rtb.Select(rtb.Text.Length, 0);
             }
         }
 
@@ -77,25 +79,25 @@ namespace AlvaVik.Controls
 
         public void AddError(string log, bool time = false)
         {
-            string text = DateTime.Now.ToString(timeformat) + " ERROR: " + log + "\n";
+            string text = DateTime.Now.ToString(timeformat, CultureInfo.InvariantCulture) + " ERROR: " + log + "\n";
             AddColorText(text, Color.Red);
         }
 
         public void AddInfo(string log, bool time = false)
         {
-            string text = DateTime.Now.ToString(timeformat) + " INFO: " + log + "\n";
+            string text = DateTime.Now.ToString(timeformat, CultureInfo.InvariantCulture) + " INFO: " + log + "\n";
             AddColorText(text, Color.Cyan);
         }
 
         public void AddEvent(string log, bool time = false)
         {
-            string text = DateTime.Now.ToString(timeformat) + " INFO: " + log + "\n";
+            string text = DateTime.Now.ToString(timeformat, CultureInfo.InvariantCulture) + " INFO: " + log + "\n";
             AddColorText(text, Color.Lime);
         }
 
         public void AddWarning(string log, bool time = false)
         {
-            string text = DateTime.Now.ToString(timeformat) + " WARING: " + log + "\n";
+            string text = DateTime.Now.ToString(timeformat, CultureInfo.InvariantCulture) + " WARING: " + log + "\n";
             AddColorText(text, Color.Yellow);
         }
 
@@ -109,8 +111,8 @@ namespace AlvaVik.Controls
             {
                 AddHexData(Encoding.ASCII.GetBytes(data), color);
             }
-            // Ensures each data block ends on its own line.
-            if (!data.EndsWith("\n"))
+            // Ensures each data block ends on its own line; a hex dump already does.
+            if (!hex && !data.EndsWith("\n"))
             {
                 rtb.AppendText("\n");
             }
@@ -150,7 +152,8 @@ namespace AlvaVik.Controls
                 }
             }
             // Dashes pad a short final row so its ASCII column lines up: 5 leftover bytes give 9,
-            // so 8 dashes and two spaces.
+            // so 8 dashes and two spaces. A full final row is already written.
+            if ((i & 7) == 0) return;
             int missingspaces = (3 * (8 - (i & 7)));
             for (i = 0; i < (missingspaces - 1); i++)
             {
@@ -194,13 +197,13 @@ namespace AlvaVik.Controls
             if (line.Length < 20)
             { return false; }
             // The default timeformat is 19 characters, so these 20 take in the space after it;
-            // DateTime.Parse reads them in the current culture.
+            // they are read in that format whatever the current culture.
             string time = line.Substring(0, 20);
             if (time.Length != 20)
             { return false; }
             try
             {
-                dt = DateTime.Parse(time);
+                dt = DateTime.ParseExact(time, "MM/dd/yyyy HH:mm:ss ", CultureInfo.InvariantCulture);
             }
             catch (Exception)
             {
@@ -243,8 +246,9 @@ namespace AlvaVik.Controls
                         return true;
 
                     }
+                    // Lines without a time stamp leave the last time in place.
+                    dt1 = dt2;
                 }
-                dt1 = dt2;
             }
             return false;
         }

@@ -147,7 +147,7 @@ namespace AlvaVik.Controls
             if (CornerRadius > 0)
             {
                 var rect = new Rectangle(0, 0, Width, Height);
-                var graph = new GraphicsPath();
+                using var graph = new GraphicsPath();
                 graph.AddArc(rect.X, rect.Y, CornerRadius, CornerRadius, 180, 90);
                 graph.AddArc(rect.X + rect.Width - CornerRadius, rect.Y, CornerRadius, CornerRadius, 270, 90);
                 graph.AddArc(rect.X + rect.Width - CornerRadius,
