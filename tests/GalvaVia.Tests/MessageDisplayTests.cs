@@ -21,6 +21,7 @@ namespace GalvaVia.Tests
         {
             var data = new SecsSerialData();
             Assert.True(data.Parse(S1F3Block));
+            Assert.Equal("7", data.ToStringForSystemByte());
             using (var form = new Mainform())
             {
                 var lines = form.ToStringTimeDirection(data, "TOOL", "->", false).TrimEnd('\n').Split('\n');

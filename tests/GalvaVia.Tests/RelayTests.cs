@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using AlvaVik.Controls;
@@ -165,23 +166,55 @@ namespace GalvaVia.Tests
             using (var raw = new SerialObject())
             using (var far = RelayTests.OpenFarEnd("/dev/ttyUSB11"))
             {
-                string line = null;
+                var lines = new List<string>();
                 int pings = 0;
-                raw.OnReceivedData += (s, e) => line = raw.LastParsedCommand;
+                raw.OnReceivedData += (s, e) => { lock (lines) lines.Add(raw.LastParsedCommand); };
                 raw.OnRequestPing += (s, e) => pings++;
+                Func<int, bool> received = count =>
+                {
+                    var clock = Stopwatch.StartNew();
+                    while (lines.Count < count && clock.ElapsedMilliseconds < 5000)
+                        Thread.Sleep(10);
+                    return lines.Count == count;
+                };
                 Assert.True(raw.Open("/dev/ttyUSB10", ""));
                 Assert.Equal(9600, raw.Baud);
 
+                // CR LF, CR alone and LF each end a line; an urgent line (after 0x09) arriving amid
+                // a normal one is queued on its own and leaves the normal one whole.
                 far.Write("HELLO\r\n");
                 far.Write(new byte[] { 7 }, 0, 1);
-                var clock = Stopwatch.StartNew();
-                while ((line == null || pings == 0) && clock.ElapsedMilliseconds < 5000)
-                    Thread.Sleep(10);
-                Assert.Equal("HELLO\r\n", line);
+                far.Write("ONE\rAB");
+                Assert.True(received(2));
+                far.Write("\tURG\n");
+                Assert.True(received(3));
+                far.Write("CD\n");
+                Assert.True(received(4));
+                Assert.Equal(new[] { "HELLO\r", "ONE\r", "URG\n", "ABCD\n" }, lines);
                 Assert.Equal(1, pings);
 
-                Assert.True(raw.Write(new byte[] { 1, 2, 3, 0x41 }, 1, 3));
-                Assert.Equal(new byte[] { 2, 3, 0x41 }, RelayTests.Read(far, 3));
+                // A string goes out after the bytes queued before it, more than one tick's worth.
+                Assert.True(raw.Write(Encoding.ASCII.GetBytes("0123456789AB"), 1, 11));
+                Assert.True(raw.Write("CD"));
+                Assert.Equal("123456789ABCD", Encoding.ASCII.GetString(RelayTests.Read(far, 13)));
+            }
+        }
+
+        [Fact]
+        public void QueuedReceivedBlockIsProcessedWhileNoneWaits()
+        {
+            using (var secs = new SecsSerialObject())
+            {
+                string processed = null;
+                secs.ProcessReceivedMessage = () => processed = secs.LastMessageReceived.ToString();
+                secs.secsRecieveQue[0] = (byte)MessageDisplayTests.S1F3Block.Length;
+                MessageDisplayTests.S1F3Block.CopyTo(secs.secsRecieveQue, 1);
+                secs.secsRecieveQuePointer1 = 1;
+                secs.TestForIncomingMessages();
+                var clock = Stopwatch.StartNew();
+                while (processed == null && clock.ElapsedMilliseconds < 2000)
+                    Thread.Sleep(10);
+                Assert.Equal("S1F3", processed);
             }
         }
     }

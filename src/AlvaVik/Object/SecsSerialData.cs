@@ -130,11 +130,10 @@ namespace AlvaVik.Object
         {
             if (RawData == null)
                 return false;
-            // Total block size: length byte + counted bytes + 2 checksum bytes. This reads
-            // RawData[0] before checking the length, so an empty array throws here.
-            int len = Convert.ToInt32(RawData[0]) + 3;
             if (RawData.Length < 11)
                 return false;
+            // Total block size: length byte + counted bytes + 2 checksum bytes.
+            int len = Convert.ToInt32(RawData[0]) + 3;
             // Must fit in the 300-byte Data array and in the source array.
             if (len >= 300 || len > RawData.Length)
                 return false;
@@ -175,7 +174,7 @@ namespace AlvaVik.Object
         /// <returns></returns>
         public string ToStringForSystemByte()
         {
-            return String.Format("{0}", (this.SystemByte1 << 4) + (this.SystemByte2 << 3) + (this.SystemByte2 << 2) + this.SystemByte1);
+            return String.Format("{0}", ((uint)this.SystemByte1 << 24) + ((uint)this.SystemByte2 << 16) + ((uint)this.SystemByte3 << 8) + this.SystemByte4);
         }
     }
 }

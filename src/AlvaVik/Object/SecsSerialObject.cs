@@ -456,8 +456,8 @@ namespace AlvaVik.Object
             catch (Exception)
             {
             }
-            // secstimer2 is not reloaded here, so the ACK wait gets only what is left of the EOT
-            // timeout.
+            // The ACK wait gets a full timeout of its own.
+            secstimer2 = Secs1Timer2_ReLoadValue * 20;
             secs1_flag = 12;
         }
 
@@ -627,9 +627,9 @@ namespace AlvaVik.Object
             int bytecount;
             if (secsRecieveQuePointer1 == secsRecieveQuePointer2) return;
 
-            // Only dequeues while an earlier message is flagged waiting; have_secs_message then
-            // sets the flag again for the block just copied.
-            if (SecsMessageWaiting == false) return;
+            // Only dequeues while no message is waiting, so have_secs_message never parses over
+            // one not yet processed.
+            if (SecsMessageWaiting == true) return;
             bytecount = secsRecieveQue[(secsRecieveQuePointer2 * 1000) + 0];
             System.Array.Copy(secsRecieveQue, (secsRecieveQuePointer2 * 1000) + 1, secs1receivebuffer, 0, bytecount);
             secsRecieveQuePointer2 = secsRecieveQuePointer2 + 1;

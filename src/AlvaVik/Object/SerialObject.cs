@@ -160,6 +160,10 @@ namespace AlvaVik.Object
         /// </summary>
         private string parsedCommandString = "";
         /// <summary>
+        /// Urgent command collection, built apart from the normal one
+        /// </summary>
+        private string parsedUrgentCommandString = "";
+        /// <summary>
         /// Parsed flag
         /// </summary>
         public bool ParsedFlag;
@@ -274,6 +278,8 @@ namespace AlvaVik.Object
                                 break;
                             case 0x09:
                                 this.UrgentFlag = true;
+                                // The bytes after the marker in this tick are urgent too.
+                                workingBuffer = RxUrgentBuffer;
                                 break;
                             case 0x0a:
                             case EOL:
@@ -341,28 +347,29 @@ namespace AlvaVik.Object
         /// <param name="urgent"></param>
         public void ParseRxCharaters(ComBuffer WorkBuff, bool urgent = false)
         {
-            // Consumes up to and including the first 0x0a and then stops; later bytes wait for the
-            // next call.
+            // Urgent and normal lines are built apart, so an urgent line amid a normal one leaves it
+            // whole.
+            ref string command = ref (urgent ? ref parsedUrgentCommandString : ref parsedCommandString);
+            // Consumes up to and including the first line end (CR or LF) and then stops; later bytes
+            // wait for the next call.
             while (WorkBuff.Head != WorkBuff.Tail)
             {
                 byte receivedChar = WorkBuff.buffer[WorkBuff.Tail];
                 WorkBuff.Tail++;
                 WorkBuff.Tail = WorkBuff.Tail & (WorkBuff.buffer_size - 1);
-                parsedCommandString = parsedCommandString + Convert.ToChar(receivedChar).ToString();	// fill out the new command
-                if (receivedChar == 0x0a)
+                // The LF of a CR LF pair: the CR has already ended the line.
+                if (receivedChar == 0x0a && command.Length == 0 && WorkBuff.buffer[(WorkBuff.Tail - 2) & (WorkBuff.buffer_size - 1)] == EOL)
+                    continue;
+                command = command + Convert.ToChar(receivedChar).ToString();	// fill out the new command
+                if (receivedChar == 0x0a || receivedChar == EOL)
                 {
-                    // Urgent lines overwrite the current slot without advancing, so they are
-                    // replaced rather than queued.
-                    if (urgent) cmdQue[cmdQueInIndex] = parsedCommandString;
-                    else
-                    {
-                        cmdQue[cmdQueInIndex] = parsedCommandString;
-                        cmdQueInIndex++;
-                        // Slot 0 is never used; the index wraps from 255 back to 1, so at most 254
-                        // lines can be pending.
-                        if (cmdQueInIndex >= cmdQueSize) cmdQueInIndex = 1;
-                    }
-                    parsedCommandString = "";
+                    // Urgent lines are queued like normal ones.
+                    cmdQue[cmdQueInIndex] = command;
+                    cmdQueInIndex++;
+                    // Slot 0 is never used; the index wraps from 255 back to 1, so at most 254
+                    // lines can be pending.
+                    if (cmdQueInIndex >= cmdQueSize) cmdQueInIndex = 1;
+                    command = "";
                     break;
                 }
             }
@@ -414,6 +421,9 @@ namespace AlvaVik.Object
         /// </summary>
         public void Dispose()
         {
+            timerRxMsg.Dispose();
+            timerTxMsg.Dispose();
+            timerParser.Dispose();
             if (serialPort.IsOpen)
                 serialPort.Close();
             serialPort.Dispose();
@@ -504,9 +514,8 @@ namespace AlvaVik.Object
         {
             if (serialPort.IsOpen)
             {
-                // Unlike the byte overloads, this writes straight to the port and bypasses
-                // TxBuffer.
-                serialPort.Write(data);
+                // Queued like the byte overloads, so it goes out after the bytes already waiting.
+                TxBuffer.AddStringToBuffer(data);
                 return true;
             }
             else
