@@ -95,8 +95,12 @@ namespace GalvaVia
             string logfile;
             if(day == 0)
             {
+                // With no folder for the month the box is cleared, as LoadLog would leave it.
                 if (!Directory.Exists(fullpath))
+                {
+                    simpleLogBox.Clear();
                     return;
+                }
                 string[] files = Directory.GetFiles(fullpath, "*.txt");
                 foreach (var file in files)
                     LoadLogFile(file);

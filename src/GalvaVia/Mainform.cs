@@ -68,15 +68,6 @@ namespace GalvaVia
             chkTool.Checked = Properties.Settings.Default.TOOL;
             chkGen.Checked = Properties.Settings.Default.GEN;
 
-            if (chkAutoSecsConnect.Checked)
-            {
-                connectSecsCom();
-            }
-            if (chkAutoGenConnect.Checked)
-            {
-                connectGenCom();
-            }
-
             // Logging to file starts in the state of the auto-log option.
             chkStartStopLog.Checked = chkAutoStartLog.Checked;
 
@@ -85,6 +76,16 @@ namespace GalvaVia
 
             serialComObjectGen.ProcessReceivedMessage = new AlvaVik.Object.SerialObject.SimpleDelegate(PrcessGenReceivedMessage);
             serialComObjectGen.AppendLog = new AlvaVik.Object.SerialObject.LogDelegate(AppendLogGenData);
+
+            // The ports open last, so what arrives at once is already relayed and logged.
+            if (chkAutoSecsConnect.Checked)
+            {
+                connectSecsCom();
+            }
+            if (chkAutoGenConnect.Checked)
+            {
+                connectGenCom();
+            }
         }
 
         private void AppendLogSecsData(AlvaVik.Object.LOGTYPE type, AlvaVik.Object.LOGSESSION session, AlvaVik.Object.DIRECTION dir, string log)
@@ -414,8 +415,10 @@ namespace GalvaVia
 
         private void btnOpenLog_Click(object sender, EventArgs e)
         {
-            var frm = new SecsLogFileEditor();
-            frm.ShowDialog();
+            using (var frm = new SecsLogFileEditor())
+            {
+                frm.ShowDialog();
+            }
         }
     }
 }

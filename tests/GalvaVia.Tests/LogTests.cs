@@ -66,6 +66,13 @@ namespace GalvaVia.Tests
                 Assert.InRange((DateTime.Now - stamp).TotalSeconds, 0, 60);
                 Assert.Equal("------ FILE END [" + file + "] -----", lines[9]);
                 Assert.DoesNotContain("Cksum", Text(analyzer));
+
+                // A whole month without a folder shows nothing of the month before.
+                var combos = analyzer.Controls.OfType<ComboBox>().ToDictionary(c => c.Name);
+                combos["cmbDay"].SelectedItem = "All";
+                Assert.Contains("----- FILE OPENED [" + file, Text(analyzer));
+                combos["cmbMonth"].SelectedItem = DateTime.Now.Month % 12 + 1;
+                Assert.Equal("", Text(analyzer));
             }
         }
 
