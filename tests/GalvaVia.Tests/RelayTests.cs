@@ -114,6 +114,16 @@ namespace GalvaVia.Tests
         {
             Relay(tool, gen, MessageDisplayTests.S1F3Block);
             Assert.Contains(" TOOL ->   <A \"ABC\">\n", WaitForLog(" TOOL -> S1F3 W\n"));
+
+            // A full block, 254 counted bytes, as every block but the last of a long message.
+            var block = new byte[257];
+            block[0] = 254;
+            for (int i = 1; i < 255; i++)
+                block[i] = (byte)i;
+            int sum = block.Skip(1).Take(254).Sum(b => b);
+            block[255] = (byte)(sum >> 8);
+            block[256] = (byte)sum;
+            Relay(tool, gen, block);
         }
 
         [Fact]

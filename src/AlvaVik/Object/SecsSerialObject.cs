@@ -605,8 +605,9 @@ namespace AlvaVik.Object
             if (message == null) return;
             if (length < 1) return;
 
-            // The length is stored as one byte, so lengths over 255 are truncated, and the copy
-            // below indexes up to length + 1, which must stay below 1000.
+            // The length is stored as one byte, so lengths over 255 are truncated (the send takes
+            // its count from the block itself), and the copy below indexes up to length + 1, which
+            // must stay below 1000.
             SecsSendQue[SecsSendQuePointer1, 0] = (byte)length;
             SecsSendQue[SecsSendQuePointer1, 1] = stype;
             for (i = 0; i < length; i++)
@@ -648,12 +649,14 @@ namespace AlvaVik.Object
 
             if (SecsSendQuePointer1 == SecsSendQuePointer2) return;
 
-            int bytecount = SecsSendQue[SecsSendQuePointer2, 0];
+            // Column 0 keeps only the low byte of a full block's 257 bytes, so the count is read from
+            // the block's own length byte, as waiting_for_eot sends it: that byte, the bytes it
+            // counts and the two checksum bytes.
+            int bytecount = SecsSendQue[SecsSendQuePointer2, 2] + 3;
             byte stype = SecsSendQue[SecsSendQuePointer2, 1];
             byte[] buffer = new byte[bytecount];
-            // For a count of 0 the buffer is empty and nothing is copied, but the slot is still
-            // consumed and a send is started.
-            if ((bytecount > 0) & (bytecount < 256))
+            // The count is 3 to 258, so the block always fits the transmit buffer.
+            if ((bytecount > 0) & (bytecount <= secs_transmit_buffer.Length))
             {
                 for (int i = 0; i < bytecount; i++)
                 {
