@@ -71,10 +71,10 @@ namespace GalvaVia
             // Logging to file starts in the state of the auto-log option.
             chkStartStopLog.Checked = chkAutoStartLog.Checked;
 
-            serialComObjectSecs.ProcessReceivedMessage = new AlvaVik.Object.SerialObject.SimpleDelegate(PrcessSecsReceivedMessage);
+            serialComObjectSecs.ProcessReceivedMessage = new AlvaVik.Object.SerialObject.SimpleDelegate(ProcessSecsReceivedMessage);
             serialComObjectSecs.AppendLog = new AlvaVik.Object.SerialObject.LogDelegate(AppendLogSecsData);
 
-            serialComObjectGen.ProcessReceivedMessage = new AlvaVik.Object.SerialObject.SimpleDelegate(PrcessGenReceivedMessage);
+            serialComObjectGen.ProcessReceivedMessage = new AlvaVik.Object.SerialObject.SimpleDelegate(ProcessGenReceivedMessage);
             serialComObjectGen.AppendLog = new AlvaVik.Object.SerialObject.LogDelegate(AppendLogGenData);
 
             // The ports open last, so what arrives at once is already relayed and logged.
@@ -137,7 +137,7 @@ namespace GalvaVia
             return sb.ToString();
         }
 
-        private void PrcessSecsReceivedMessage()
+        private void ProcessSecsReceivedMessage()
         {
             toolBlinkCount = 10;
             toolCount++;
@@ -160,7 +160,7 @@ namespace GalvaVia
             }
         }
 
-        private void PrcessGenReceivedMessage()
+        private void ProcessGenReceivedMessage()
         {
             genBlinkCount = 10;
             genCount++;

@@ -217,9 +217,9 @@ namespace GalvaVia.Tests
             {
                 string processed = null;
                 secs.ProcessReceivedMessage = () => processed = secs.LastMessageReceived.ToString();
-                secs.secsRecieveQue[0] = (byte)MessageDisplayTests.S1F3Block.Length;
-                MessageDisplayTests.S1F3Block.CopyTo(secs.secsRecieveQue, 1);
-                secs.secsRecieveQuePointer1 = 1;
+                secs.secsReceiveQue[0] = (byte)MessageDisplayTests.S1F3Block.Length;
+                MessageDisplayTests.S1F3Block.CopyTo(secs.secsReceiveQue, 1);
+                secs.secsReceiveQuePointer1 = 1;
                 secs.TestForIncomingMessages();
                 var clock = Stopwatch.StartNew();
                 while (processed == null && clock.ElapsedMilliseconds < 2000)

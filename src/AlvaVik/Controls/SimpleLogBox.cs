@@ -118,15 +118,15 @@ namespace AlvaVik.Controls
             }
         }
 
-        public void AddHexData(byte[] dataToAdd, Color color, int numberofcharcterstoadd = 16)
+        public void AddHexData(byte[] dataToAdd, Color color, int numberofcharacterstoadd = 16)
         {
-            if (numberofcharcterstoadd > dataToAdd.Length)
-            { numberofcharcterstoadd = dataToAdd.Length; }
-            else { numberofcharcterstoadd = dataToAdd.Length; }
+            if (numberofcharacterstoadd > dataToAdd.Length)
+            { numberofcharacterstoadd = dataToAdd.Length; }
+            else { numberofcharacterstoadd = dataToAdd.Length; }
             int i = 0;
             string smallbuffer = "";
             string ascbuffer = "";
-            while (i < numberofcharcterstoadd)
+            while (i < numberofcharacterstoadd)
             {
                 smallbuffer += string.Format("{0:x2} ", dataToAdd[i]);
                 // Bytes outside 32 to 127 show as a dot.

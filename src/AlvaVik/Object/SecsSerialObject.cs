@@ -49,7 +49,7 @@ namespace AlvaVik.Object
         /// Slot n starts at n * 1000; the read pointer wraps with &amp; 7, so there are exactly 8
         /// slots.
         /// </summary>
-        public byte[] secsRecieveQue = new byte[8000]; //8 messages of 1000 bytes (byte 0 of each 1 k block contains message length)
+        public byte[] secsReceiveQue = new byte[8000]; //8 messages of 1000 bytes (byte 0 of each 1 k block contains message length)
         public bool SecsRcvGuiDirty = true;
         public bool SecsSendGuiDirty = true;
         public bool SecsGuiDirty = true;
@@ -98,19 +98,19 @@ namespace AlvaVik.Object
         /// </summary>
         public int secs1bytesleft = 0;
         /// <summary>
-        /// Write index into secsRecieveQue, 0..7; the queue is empty when it equals
-        /// secsRecieveQuePointer2.
+        /// Write index into secsReceiveQue, 0..7; the queue is empty when it equals
+        /// secsReceiveQuePointer2.
         /// </summary>
-        public int secsRecieveQuePointer1;
+        public int secsReceiveQuePointer1;
         /// <summary>
-        /// Read index into secsRecieveQue, advanced modulo 8 by TestForIncomingMessages.
+        /// Read index into secsReceiveQue, advanced modulo 8 by TestForIncomingMessages.
         /// </summary>
-        public int secsRecieveQuePointer2;
+        public int secsReceiveQuePointer2;
         public int secs1receivepointer = 0;    // indicates char order based on receipt
 
         public int checksumfailed = 0;        // - bad checksum received -
         public int secs1charactersreceived = 0;    //- counts characters returned -
-        public int CHECKSUMreceiveD = 0;        //- checksum received -
+        public int CHECKSUMRECEIVED = 0;        //- checksum received -
         int WaitRespondCountDown = 0;        //- Sender waiting responds -
         public int CHECKSUMCALCULATED = 0;        //- checksum calculated -
 
@@ -532,7 +532,7 @@ namespace AlvaVik.Object
             // The checksum is sent high byte first, so high * 256 + low; the sum is an int and is
             // not truncated to 16 bits before the compare.
             k = k + (high_byte * 256);
-            CHECKSUMreceiveD = k;
+            CHECKSUMRECEIVED = k;
             CHECKSUMCALCULATED = j;
             ReceivedSecsMessageUpdateReadyFlag = true;
             //compare calculated checksum and received checksum
@@ -626,15 +626,15 @@ namespace AlvaVik.Object
         public void TestForIncomingMessages()
         {
             int bytecount;
-            if (secsRecieveQuePointer1 == secsRecieveQuePointer2) return;
+            if (secsReceiveQuePointer1 == secsReceiveQuePointer2) return;
 
             // Only dequeues while no message is waiting, so have_secs_message never parses over
             // one not yet processed.
             if (SecsMessageWaiting == true) return;
-            bytecount = secsRecieveQue[(secsRecieveQuePointer2 * 1000) + 0];
-            System.Array.Copy(secsRecieveQue, (secsRecieveQuePointer2 * 1000) + 1, secs1receivebuffer, 0, bytecount);
-            secsRecieveQuePointer2 = secsRecieveQuePointer2 + 1;
-            secsRecieveQuePointer2 &= 7;
+            bytecount = secsReceiveQue[(secsReceiveQuePointer2 * 1000) + 0];
+            System.Array.Copy(secsReceiveQue, (secsReceiveQuePointer2 * 1000) + 1, secs1receivebuffer, 0, bytecount);
+            secsReceiveQuePointer2 = secsReceiveQuePointer2 + 1;
+            secsReceiveQuePointer2 &= 7;
             have_secs_message();
         }
 

@@ -345,7 +345,7 @@ namespace AlvaVik.Object
         /// </summary>
         /// <param name="WorkBuff"></param>
         /// <param name="urgent"></param>
-        public void ParseRxCharaters(ComBuffer WorkBuff, bool urgent = false)
+        public void ParseRxCharacters(ComBuffer WorkBuff, bool urgent = false)
         {
             // Urgent and normal lines are built apart, so an urgent line amid a normal one leaves it
             // whole.
@@ -408,9 +408,9 @@ namespace AlvaVik.Object
                 sequenceCommand();
             }
             if (RxBuffer.Head != RxBuffer.Tail)
-                ParseRxCharaters(RxBuffer, false);
+                ParseRxCharacters(RxBuffer, false);
             if (RxUrgentBuffer.Head != RxUrgentBuffer.Tail)
-                ParseRxCharaters(RxUrgentBuffer, true);
+                ParseRxCharacters(RxUrgentBuffer, true);
         }
         public void timerSequenceCallback(object state)
         {
