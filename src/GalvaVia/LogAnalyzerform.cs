@@ -36,7 +36,7 @@ namespace GalvaVia
         private ColorButton btnSearch;
         private ColorButton btnImport;
         private ColorButton btFolder;
-        private ColorButton colorButton1;
+        private ColorButton btnClear;
 
         public LogAnalyzerform()
         {
@@ -244,7 +244,7 @@ namespace GalvaVia
             this.btnImport = new ColorButton();
             this.btnSearch = new ColorButton();
             this.simpleLogBox = new SimpleLogBox();
-            this.colorButton1 = new ColorButton();
+            this.btnClear = new ColorButton();
             ((ISupportInitialize)(this.nudGapTime)).BeginInit();
             this.SuspendLayout();
             // 
@@ -392,25 +392,25 @@ namespace GalvaVia
             this.simpleLogBox.TabIndex = 4;
             this.simpleLogBox.timeformat = "MM/dd/yyyy HH:mm:ss";
             // 
-            // colorButton1
+            // btnClear
             // 
-            this.colorButton1.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            this.colorButton1.BackColor = Color.Gainsboro;
-            this.colorButton1.BorderRadius = 2F;
-            this.colorButton1.CurrentColor = Color.Gainsboro;
-            this.colorButton1.FlatAppearance.BorderSize = 0;
-            this.colorButton1.FlatStyle = FlatStyle.Flat;
-            this.colorButton1.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
-            this.colorButton1.ForeColor = Color.Black;
-            this.colorButton1.ForeFont = new Font("Arial", 10F);
-            this.colorButton1.Gap = 2F;
-            this.colorButton1.Location = new Point(362, 76);
-            this.colorButton1.Name = "colorButton1";
-            this.colorButton1.Size = new Size(100, 28);
-            this.colorButton1.TabIndex = 20;
-            this.colorButton1.Text = "Clear";
-            this.colorButton1.UseVisualStyleBackColor = false;
-            this.colorButton1.Click += new EventHandler(this.btnClear_Click);
+            this.btnClear.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            this.btnClear.BackColor = Color.Gainsboro;
+            this.btnClear.BorderRadius = 2F;
+            this.btnClear.CurrentColor = Color.Gainsboro;
+            this.btnClear.FlatAppearance.BorderSize = 0;
+            this.btnClear.FlatStyle = FlatStyle.Flat;
+            this.btnClear.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.btnClear.ForeColor = Color.Black;
+            this.btnClear.ForeFont = new Font("Arial", 10F);
+            this.btnClear.Gap = 2F;
+            this.btnClear.Location = new Point(362, 76);
+            this.btnClear.Name = "btnClear";
+            this.btnClear.Size = new Size(100, 28);
+            this.btnClear.TabIndex = 20;
+            this.btnClear.Text = "Clear";
+            this.btnClear.UseVisualStyleBackColor = false;
+            this.btnClear.Click += new EventHandler(this.btnClear_Click);
             // 
             // LogAnalyzerform
             // 
@@ -418,7 +418,7 @@ namespace GalvaVia
             this.AutoScaleMode = AutoScaleMode.Dpi;
             this.Controls.Add(this.btFolder);
             this.Controls.Add(this.btnImport);
-            this.Controls.Add(this.colorButton1);
+            this.Controls.Add(this.btnClear);
             this.Controls.Add(this.btnSearch);
             this.Controls.Add(this.simpleLogBox);
             this.Controls.Add(this.label2);

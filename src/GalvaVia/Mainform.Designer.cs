@@ -264,7 +264,7 @@ namespace GalvaVia
             this.chkHex.UnCheckColor = System.Drawing.Color.Gainsboro;
             this.chkHex.UnCheckTextColor = System.Drawing.Color.Black;
             this.chkHex.UseVisualStyleBackColor = false;
-            this.chkHex.OnChangeCheckStatus += new AlvaVik.Controls.CheckBox.SimpleEvent(this.chkRev_CheckedChanged);
+            this.chkHex.OnChangeCheckStatus += new AlvaVik.Controls.CheckBox.SimpleEvent(this.chkGen_CheckedChanged);
             // 
             // chkGen
             // 
@@ -288,7 +288,7 @@ namespace GalvaVia
             this.chkGen.UnCheckColor = System.Drawing.Color.Gainsboro;
             this.chkGen.UnCheckTextColor = System.Drawing.Color.Black;
             this.chkGen.UseVisualStyleBackColor = false;
-            this.chkGen.OnChangeCheckStatus += new AlvaVik.Controls.CheckBox.SimpleEvent(this.chkRev_CheckedChanged);
+            this.chkGen.OnChangeCheckStatus += new AlvaVik.Controls.CheckBox.SimpleEvent(this.chkGen_CheckedChanged);
             // 
             // chkTool
             // 
@@ -312,7 +312,7 @@ namespace GalvaVia
             this.chkTool.UnCheckColor = System.Drawing.Color.Gainsboro;
             this.chkTool.UnCheckTextColor = System.Drawing.Color.Black;
             this.chkTool.UseVisualStyleBackColor = false;
-            this.chkTool.OnChangeCheckStatus += new AlvaVik.Controls.CheckBox.SimpleEvent(this.chkXmt_CheckedChanged);
+            this.chkTool.OnChangeCheckStatus += new AlvaVik.Controls.CheckBox.SimpleEvent(this.chkTool_CheckedChanged);
             // 
             // chkStartStopLog
             // 

@@ -380,13 +380,13 @@ namespace GalvaVia
             }
         }
 
-        private void chkXmt_CheckedChanged(object sender, EventArgs e)
+        private void chkTool_CheckedChanged(object sender, EventArgs e)
         {
             Properties.Settings.Default.TOOL = chkTool.Checked;
             Properties.Settings.Default.Save();
         }
 
-        private void chkRev_CheckedChanged(object sender, EventArgs e)
+        private void chkGen_CheckedChanged(object sender, EventArgs e)
         {
             Properties.Settings.Default.GEN = chkGen.Checked;
             Properties.Settings.Default.Save();

@@ -124,31 +124,31 @@ namespace AlvaVik.Controls
             { numberofcharacterstoadd = dataToAdd.Length; }
             else { numberofcharacterstoadd = dataToAdd.Length; }
             int i = 0;
-            string smallbuffer = "";
-            string ascbuffer = "";
+            string hexLine = "";
+            string textLine = "";
             while (i < numberofcharacterstoadd)
             {
-                smallbuffer += string.Format("{0:x2} ", dataToAdd[i]);
+                hexLine += string.Format("{0:x2} ", dataToAdd[i]);
                 // Bytes outside 32 to 127 show as a dot.
                 if ((dataToAdd[i] >= 32) & (dataToAdd[i] <= 127))
                 {
-                    ascbuffer += ((char)dataToAdd[i]).ToString();
+                    textLine += ((char)dataToAdd[i]).ToString();
                 }
                 else
                 {
-                    ascbuffer += ".";
+                    textLine += ".";
                 }
                 i++;
                 // Every 8 bytes the hex row and its ASCII text are written as one line.
                 if ((i & 7) == 0)
                 {
-                    smallbuffer += " ";
-                    AddColorText(smallbuffer, Color.Cyan);
-                    if (ascbuffer.Length > 8)
-                    { ascbuffer += ascbuffer.Length.ToString(); }
-                    AddColorText(ascbuffer + "\n", color);
-                    smallbuffer = "";
-                    ascbuffer = "";
+                    hexLine += " ";
+                    AddColorText(hexLine, Color.Cyan);
+                    if (textLine.Length > 8)
+                    { textLine += textLine.Length.ToString(); }
+                    AddColorText(textLine + "\n", color);
+                    hexLine = "";
+                    textLine = "";
                 }
             }
             // Dashes pad a short final row so its ASCII column lines up: 5 leftover bytes give 9,
@@ -157,11 +157,11 @@ namespace AlvaVik.Controls
             int missingspaces = (3 * (8 - (i & 7)));
             for (i = 0; i < (missingspaces - 1); i++)
             {
-                smallbuffer += "-";
+                hexLine += "-";
             }
-            smallbuffer += "  ";
-            AddColorText(smallbuffer, Color.Cyan);
-            AddColorText(ascbuffer + "\n", color);
+            hexLine += "  ";
+            AddColorText(hexLine, Color.Cyan);
+            AddColorText(textLine + "\n", color);
         }
 
         public bool FindString(string searchString)

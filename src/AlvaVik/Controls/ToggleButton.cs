@@ -147,23 +147,23 @@ namespace AlvaVik.Controls
             if (CornerRadius > 0)
             {
                 var rect = new Rectangle(0, 0, Width, Height);
-                using var graph = new GraphicsPath();
-                graph.AddArc(rect.X, rect.Y, CornerRadius, CornerRadius, 180, 90);
-                graph.AddArc(rect.X + rect.Width - CornerRadius, rect.Y, CornerRadius, CornerRadius, 270, 90);
-                graph.AddArc(rect.X + rect.Width - CornerRadius,
+                using var path = new GraphicsPath();
+                path.AddArc(rect.X, rect.Y, CornerRadius, CornerRadius, 180, 90);
+                path.AddArc(rect.X + rect.Width - CornerRadius, rect.Y, CornerRadius, CornerRadius, 270, 90);
+                path.AddArc(rect.X + rect.Width - CornerRadius,
                         rect.Y + rect.Height - CornerRadius, CornerRadius, CornerRadius, 0, 90);
-                graph.AddArc(rect.X, rect.Y + rect.Height - CornerRadius, CornerRadius, CornerRadius, 90, 90);
+                path.AddArc(rect.X, rect.Y + rect.Height - CornerRadius, CornerRadius, CornerRadius, 90, 90);
 
                 // The clip region is replaced on every paint while CornerRadius is above 0;
                 // setting it back to 0 leaves the last rounded region in place.
-                Region = new Region(graph);
+                Region = new Region(path);
 
                 // The 1.75px outline is centred on the path, so roughly half of it falls outside
                 // the region and is clipped.
                 using (Pen pen = new Pen(Color.CadetBlue, 1.75f))
                 {
                     pen.Alignment = PenAlignment.Center;
-                    pevent.Graphics.DrawPath(pen, graph);
+                    pevent.Graphics.DrawPath(pen, path);
                 }
             }
         }

@@ -79,28 +79,28 @@ namespace AlvaVik.Object
             if (this.DataLength > this.Data.Length)
                 this.DataLength = Data.Length;
             int i = 0;
-            String linebuffere = "";
-            String testerLine = "";
+            String hexLine = "";
+            String textLine = "";
 
             while (i < this.DataLength)
             {
                 // Each byte takes three characters ("xx "), which the padding below relies on.
-                linebuffere = linebuffere + String.Format("{0:x2} ", (0xff & Data[i]));
+                hexLine = hexLine + String.Format("{0:x2} ", (0xff & Data[i]));
                 // Printable range for the text column; everything else prints as '.'.
                 if (Data[i] >= 0x20 && Data[i] <= 0x7f)
-                    testerLine = testerLine + Convert.ToChar(Data[i]);
+                    textLine = textLine + Convert.ToChar(Data[i]);
                 else
-                    testerLine = testerLine + ".";
+                    textLine = textLine + ".";
                 i++;
                 // A line is flushed every 8 bytes.
                 if ((i & 7) == 0)
                 {
-                    linebuffere = linebuffere + " ";
-                    sb.Append(linebuffere);
-                    if (testerLine.Length > 8) testerLine = testerLine + testerLine.Length;
-                    sb.AppendLine(testerLine);
-                    linebuffere = "";
-                    testerLine = "";
+                    hexLine = hexLine + " ";
+                    sb.Append(hexLine);
+                    if (textLine.Length > 8) textLine = textLine + textLine.Length;
+                    sb.AppendLine(textLine);
+                    hexLine = "";
+                    textLine = "";
                 }
             }
             if (i % 8 > 0)	// number of bytes printed is not a multiple of 8
@@ -111,14 +111,14 @@ namespace AlvaVik.Object
                 i = 0;	// start at the beginning
                 while (i < j - 1)
                 {
-                    linebuffere = linebuffere + "-";	// fill space at the end
+                    hexLine = hexLine + "-";	// fill space at the end
                     i++;
                 }
-                linebuffere = linebuffere + "  ";
+                hexLine = hexLine + "  ";
             }
 
-            sb.Append(linebuffere);
-            sb.Append(testerLine);
+            sb.Append(hexLine);
+            sb.Append(textLine);
             return sb.ToString();
         }
         /// <summary>

@@ -233,7 +233,7 @@ namespace AlvaVik.Object
         /// <summary>
         /// Inherit from Base class (SerialObject), now can parse character
         /// </summary>
-        public override void PressParseCharacter()
+        public override void ProcessReceivedCharacters()
         {
             SecsProcessor();
         }

@@ -401,7 +401,7 @@ namespace AlvaVik.Object
         /// <summary>
         /// Basic routine to parse raw data 
         /// </summary>
-        public virtual void PressParseCharacter()
+        public virtual void ProcessReceivedCharacters()
         {
             if (cmdQueInIndex != cmdQueOutIndex)
             {
@@ -414,7 +414,7 @@ namespace AlvaVik.Object
         }
         public void timerSequenceCallback(object state)
         {
-            PressParseCharacter();
+            ProcessReceivedCharacters();
         }
         /// <summary>
         /// Dispose this object, release all resources depends by this object
