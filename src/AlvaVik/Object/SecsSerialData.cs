@@ -135,7 +135,7 @@ namespace AlvaVik.Object
             // Total block size: length byte + counted bytes + 2 checksum bytes.
             int len = Convert.ToInt32(RawData[0]) + 3;
             // Must fit in the 300-byte Data array and in the source array.
-            if (len >= 300 || len > RawData.Length)
+            if (len >= Data.Length || len > RawData.Length)
                 return false;
             System.Array.Copy(RawData, this.Data, len);
             this.DataLength = len;

@@ -15,19 +15,19 @@ namespace AlvaVik.Object
         /// <summary>
         /// End of Transmission (0x04)
         /// </summary>
-        public Byte eot = (Byte)0x04;
+        public Byte eot = EOT;
         /// <summary>
         /// Acknowlage (0x06)
         /// </summary>
-        public Byte ack = (Byte)0x06;
+        public Byte ack = ACK;
         /// <summary>
         /// Un-acknowlage (0x15)
         /// </summary>
-        public Byte nak = (Byte)0x15;
+        public Byte nak = NAK;
         /// <summary>
         /// Inquiry (0x05)
         /// </summary>
-        public Byte enq = (Byte)0x05;
+        public Byte enq = ENQ;
         /// <summary>
         /// Sized 300 so a full block fits: one length byte, up to 255 body bytes and two checksum
         /// bytes make at most 258.
@@ -306,7 +306,7 @@ namespace AlvaVik.Object
             // never read as data.
             if (RxBuffer.Head == RxBuffer.Tail) return;
             // Any byte other than ENQ read while idle is consumed and dropped.
-            if (GetLastChar() == (Byte)0x05)
+            if (GetLastChar() == ENQ)
             {
                 sendToSecsSerialPort(Eot);
                 secs1_flag = 1;
@@ -433,7 +433,7 @@ namespace AlvaVik.Object
 
             // Any reply other than EOT, including ENQ from the other side, ends the send without a
             // retry.
-            if (GetLastChar() != 0x04)            // - not a eot char -
+            if (GetLastChar() != EOT)            // - not a eot char -
             {
                 secs1_flag = 0;
                 secssendfail++;

@@ -71,19 +71,19 @@ namespace AlvaVik.Object
         /// <summary>
         /// End of Transmission string
         /// </summary>
-        public string Eot = Convert.ToChar(0x04).ToString();
+        public string Eot = Convert.ToChar(EOT).ToString();
         /// <summary>
         /// Enqury string
         /// </summary>
-        public string Enq = Convert.ToChar(0x05).ToString();
+        public string Enq = Convert.ToChar(ENQ).ToString();
         /// <summary>
         /// NAK string
         /// </summary>
-        public string Nak = Convert.ToChar(0x15).ToString();
+        public string Nak = Convert.ToChar(NAK).ToString();
         /// <summary>
         /// ACK string
         /// </summary>
-        public string Ack = Convert.ToChar(0x06).ToString();
+        public string Ack = Convert.ToChar(ACK).ToString();
         /// <summary>
         /// .Net Framework Serial COM port
         /// </summary>
@@ -257,9 +257,9 @@ namespace AlvaVik.Object
                                 break;
                             case 0x03:
                                 break;
-                            case 0x04:
+                            case EOT:
                                 break;
-                            case 0x05:
+                            case ENQ:
                                 break;
                             case 0x0E:
                                 break;
@@ -317,9 +317,8 @@ namespace AlvaVik.Object
                     serialPort.Write(new byte[] { (byte)TxBuffer.buffer[TxBuffer.Tail] }, 0, 1);
                     this.TotalTx++;
                     TxBuffer.Tail++;
-                    // Wraps the tail with a 2048 mask, which relies on ComBuffer's buffer being
-                    // 2048 bytes.
-                    TxBuffer.Tail &= 2048 - 1;
+                    // The mask wrap is only valid while buffer_size is a power of two.
+                    TxBuffer.Tail &= TxBuffer.buffer_size - 1;
                 }
             }
             catch (Exception)
