@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
-using System.Text;
 using System.Windows.Forms;
 
 
@@ -167,7 +166,6 @@ namespace GalvaVia
             int.TryParse(cmbDay.Text, out day);
             string path = Properties.Settings.Default.LastSaveFolder;
             string fullpath = string.Format("{0}/{1}_{2}", path, month.ToString("00"), year);
-            var sb = new StringBuilder();
 
             simpleLogBox.Clear();
             string logfile;
@@ -187,7 +185,6 @@ namespace GalvaVia
                 logfile = string.Format("{0}/log_{1}_{2}_{3}.txt", fullpath, month.ToString("00"), day.ToString("00"), year);
                 LoadLogFile(logfile);
             }
-            simpleLogBox.AppendText(sb.ToString());
         }
 
         private void btnImport_Click(object sender, EventArgs e)
@@ -208,7 +205,7 @@ namespace GalvaVia
         {
             FolderBrowserDialog dialog = new FolderBrowserDialog();
             if (Directory.Exists(Properties.Settings.Default.LastSaveFolder))
-                dialog.SelectedPath = Properties.Settings.Default.LastSaveFolder.ToString();
+                dialog.SelectedPath = Properties.Settings.Default.LastSaveFolder;
             if (dialog.ShowDialog() == DialogResult.OK)
             {
                 string[] files = Directory.GetFiles(dialog.SelectedPath, "*.txt");

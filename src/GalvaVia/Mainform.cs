@@ -370,7 +370,7 @@ namespace GalvaVia
             // keeps the old setting.
             if (Directory.Exists(Properties.Settings.Default.LastSaveFolder))
             {
-                folderDlg.SelectedPath = Properties.Settings.Default.LastSaveFolder.ToString();
+                folderDlg.SelectedPath = Properties.Settings.Default.LastSaveFolder;
             }
 
             if (folderDlg.ShowDialog() == DialogResult.OK)

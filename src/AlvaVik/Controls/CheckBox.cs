@@ -68,10 +68,10 @@ namespace AlvaVik.Controls
         private void UpdateControl()
         {
             points[0] = new System.Drawing.PointF(0f, Gap);
-            points[1] = new System.Drawing.PointF(0f, (float)(this.Height - Gap - 1f));
-            points[2] = new System.Drawing.PointF(Gap, (float)(this.Height - 1));
-            points[3] = new System.Drawing.PointF(this.Width - Gap - 1f, (float)(this.Height - 1));
-            points[4] = new System.Drawing.PointF((this.Width - 1), (float)(this.Height - Gap - 1f));
+            points[1] = new System.Drawing.PointF(0f, this.Height - Gap - 1f);
+            points[2] = new System.Drawing.PointF(Gap, this.Height - 1);
+            points[3] = new System.Drawing.PointF(this.Width - Gap - 1f, this.Height - 1);
+            points[4] = new System.Drawing.PointF((this.Width - 1), this.Height - Gap - 1f);
             points[5] = new System.Drawing.PointF((this.Width - 1), Gap);
             points[6] = new System.Drawing.PointF(this.Width - Gap - 1f, 0f);
             points[7] = new System.Drawing.PointF(Gap, 0f);

@@ -48,10 +48,10 @@ namespace AlvaVik.Controls
         private void UpdateControl()
         {
             points[0] = new System.Drawing.PointF(0f, Gap);
-            points[1] = new System.Drawing.PointF(0f, (float)(this.Height - Gap - 1f));
-            points[2] = new System.Drawing.PointF(Gap, (float)(this.Height - 1));
-            points[3] = new System.Drawing.PointF(this.Width - Gap - 1f, (float)(this.Height - 1));
-            points[4] = new System.Drawing.PointF((this.Width - 1), (float)(this.Height - Gap - 1f));
+            points[1] = new System.Drawing.PointF(0f, this.Height - Gap - 1f);
+            points[2] = new System.Drawing.PointF(Gap, this.Height - 1);
+            points[3] = new System.Drawing.PointF(this.Width - Gap - 1f, this.Height - 1);
+            points[4] = new System.Drawing.PointF((this.Width - 1), this.Height - Gap - 1f);
             points[5] = new System.Drawing.PointF((this.Width - 1), Gap);
             points[6] = new System.Drawing.PointF(this.Width - Gap - 1f, 0f);
             points[7] = new System.Drawing.PointF(Gap, 0f);
@@ -134,7 +134,7 @@ namespace AlvaVik.Controls
             // Border size is fixed at 0, so r2 adds nothing to any offset.
             float borderSize = 0;
             float radius = (this.BorderRadius / 4);
-            float r2 = ((float)borderSize) / 2;
+            float r2 = borderSize / 2;
             Point p = new Point();
 
             using StringFormat format = new StringFormat();
@@ -210,7 +210,6 @@ namespace AlvaVik.Controls
         private System.Drawing.Drawing2D.GraphicsPath GetRoundPath(RectangleF Rect, float radius)
         {
             System.Drawing.Drawing2D.GraphicsPath path = new System.Drawing.Drawing2D.GraphicsPath();
-            float r2 = radius / 2f;
             if (radius == 0)
             {
                 path.AddRectangle(Rect);
@@ -225,7 +224,6 @@ namespace AlvaVik.Controls
             return path;
         }
 
-        private RectangleF rcf;
         private bool IsMouseDown, IsHovered;
         /// <summary>
         /// The hover and press flags only set state; the base handlers are relied on to trigger the

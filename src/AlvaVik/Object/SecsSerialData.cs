@@ -133,7 +133,7 @@ namespace AlvaVik.Object
             if (RawData.Length < 11)
                 return false;
             // Total block size: length byte + counted bytes + 2 checksum bytes.
-            int len = Convert.ToInt32(RawData[0]) + 3;
+            int len = RawData[0] + 3;
             // Must fit in the 300-byte Data array and in the source array.
             if (len >= Data.Length || len > RawData.Length)
                 return false;

@@ -331,7 +331,7 @@ namespace AlvaVik.Object
             secs1receivebuffer[0] = chr;
             // The length byte counts header and data only; the two checksum bytes follow, hence +
             // 2. Example: length 10 means 12 more bytes.
-            secs1bytesleft = Convert.ToInt32(chr);
+            secs1bytesleft = chr;
             secs1bytesleft = secs1bytesleft + 2;
             secs1receivepointer = 1;
             // Inter-character timeout for the rest of the block, for example 3 * 20 = 60 ticks; it
@@ -511,17 +511,15 @@ namespace AlvaVik.Object
             int i;
             int j;
             int k;
-            int m;
 
             // The sum covers bytes 1..length, that is header and data, not the length byte.
             // Example: length 10 sums bytes 1 through 10; the checksum is in bytes 11 and 12.
-            i = Convert.ToInt32(secs1receivebuffer[0]);
+            i = secs1receivebuffer[0];
             secsmessagelength = i;
             j = 0;
             for (k = 1; k < i + 1; k++)
             {
-                m = Convert.ToInt32(secs1receivebuffer[k]);
-                j = j + m;                        //   - get checksum -
+                j = j + secs1receivebuffer[k];                        //   - get checksum -
             }
             //checksum high byte
             int high_byte = secs1receivebuffer[i + 1];
@@ -588,7 +586,7 @@ namespace AlvaVik.Object
         /// <returns></returns>
         public bool send_secs_message(byte[] message, int length)
         {
-            send_secs_message(message, (Byte)0, length);
+            send_secs_message(message, 0, length);
 
             return true;
         }

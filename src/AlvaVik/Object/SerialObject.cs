@@ -314,7 +314,7 @@ namespace AlvaVik.Object
                     if (TxBuffer.Head == TxBuffer.Tail)
                         break;
                     WriteFlag = true;
-                    serialPort.Write(new byte[] { (byte)TxBuffer.buffer[TxBuffer.Tail] }, 0, 1);
+                    serialPort.Write(new byte[] { TxBuffer.buffer[TxBuffer.Tail] }, 0, 1);
                     this.TotalTx++;
                     TxBuffer.Tail++;
                     // The mask wrap is only valid while buffer_size is a power of two.
@@ -333,7 +333,7 @@ namespace AlvaVik.Object
         {
             if (RxBuffer.Head == RxBuffer.Tail)
                 return 0;
-            byte bReturn = (byte)RxBuffer.buffer[RxBuffer.Tail];
+            byte bReturn = RxBuffer.buffer[RxBuffer.Tail];
             RxBuffer.Tail++;
             // The mask wrap is only valid while buffer_size is a power of two.
             RxBuffer.Tail = RxBuffer.Tail & (RxBuffer.buffer_size - 1);
@@ -388,7 +388,7 @@ namespace AlvaVik.Object
             LastParsedCommand = cmdQue[cmdQueOutIndex];
             if (LastParsedCommand != null)
             {
-                ParseCommand((string)LastParsedCommand);
+                ParseCommand(LastParsedCommand);
                 if (this.OnReceivedData != null)
                     this.OnReceivedData(this, new EventArgs());
             }
