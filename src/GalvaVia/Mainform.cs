@@ -141,7 +141,7 @@ namespace GalvaVia
         {
             toolBlinkCount = 10;
             toolCount++;
-            Console.WriteLine("PrcessSecsReceivedMessage" + toolCount);
+            Console.WriteLine("ProcessSecsReceivedMessage" + toolCount);
 
 
             // The message is forwarded before any formatting. Relaying does not depend on the
@@ -165,7 +165,7 @@ namespace GalvaVia
             genBlinkCount = 10;
             genCount++;
 
-            Console.WriteLine("PrcessGenReceivedMessage" + genCount);
+            Console.WriteLine("ProcessGenReceivedMessage" + genCount);
 
             serialComObjectSecs.SendSecsMessage(serialComObjectGen.LastMessageReceived.Data, serialComObjectGen.LastMessageReceived.DataLength);
             var str = ToStringTimeDirection(serialComObjectGen.LastMessageReceived, "GENERATOR", "<-", chkHex.Checked);
